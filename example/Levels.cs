@@ -8,7 +8,7 @@ using System.Reflection;
 /// </summary>
 public static class Levels
 {
-	static readonly float[] lanes = { 0.05f, -0.3f, -0.65f };
+	public static readonly float[] lanes = { 0.05f, -0.3f, -0.65f };
 
 	public static void Build (int level)
 	{
@@ -26,6 +26,9 @@ public static class Levels
 				f.SetValue (ui, new GameObject (f.Name).AddComponent (f.FieldType));
 			}
 		}
+		// Buttons that the scripts turn on once earned start off.
+		ui.boss.interactable = ui.goldac.interactable = ui.silverac.interactable = false;
+		ui.bronzeac.interactable = ui.proceedtostoryend.interactable = false;
 
 		// The menus' controller loads progress and saves it when the level goes; it starts no wave.
 		if (level == 0 || level == 1 || level == 7) {

@@ -2,48 +2,31 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior (DisableTestParallelization = true)]
-
 /// <summary>
 /// Job 18: progress is saved when a GameController is disabled and loaded when one is enabled.
 /// </summary>
-public class SavingTests
+public class SavingTests : Game
 {
-	string folder = Path.Combine (Path.GetTempPath (), Path.GetRandomFileName ());
-
-	public SavingTests ()
-	{
-		Player.Reset ();
-		Player.persistentDataPath = folder;
-	}
-
-	GameObject Controller ()
-	{
-		var go = new GameObject ("GameController");
-		go.AddComponent<GameController> ().startWait = 1000;
-		Player.Frame (0.05f);
-		return go;
-	}
-
 	[Fact]
-	public void ProgressSavedOnDisableIsLoadedByTheNextController ()
+	public void ProgressSavedOnLeavingALevelIsLoadedByTheNext ()
 	{
-		GameObject first = Controller ();
+		Load (0);
 		MainMenu.crystal = 4;
 		EnemyHit.bulletpower = 1;
-		GameController.clearinfo2 = true;
+		DefendHealth.hppower = 2;
+		GameController.clearinfo2 = GameController.goldacinfo = true;
 		GameController.roundedtimerrecord = 125;
 		GameController.recorddate = "01/02/2026";
-		UnityEngine.Object.Destroy (first);
-		Player.Frame (0.05f);
+		Load (3);
 		Assert.True (File.Exists (Path.Combine (folder, "playerInfo.dat")));
-		MainMenu.crystal = EnemyHit.bulletpower = GameController.roundedtimerrecord = 0;
-		GameController.clearinfo2 = false;
+		MainMenu.crystal = EnemyHit.bulletpower = DefendHealth.hppower = GameController.roundedtimerrecord = 0;
+		GameController.clearinfo2 = GameController.goldacinfo = false;
 		GameController.recorddate = null;
-		Controller ();
+		Load (0);
 		Assert.Equal (4, MainMenu.crystal);
 		Assert.Equal (1, EnemyHit.bulletpower);
-		Assert.True (GameController.clearinfo2);
+		Assert.Equal (2, DefendHealth.hppower);
+		Assert.True (GameController.clearinfo2 && GameController.goldacinfo);
 		Assert.Equal (2, GameController.recordminutes);
 		Assert.Equal ("01/02/2026", GameController.recorddate);
 	}
@@ -54,7 +37,7 @@ public class SavingTests
 		Directory.CreateDirectory (folder);
 		File.WriteAllBytes (Path.Combine (folder, "playerInfo.dat"), new byte[] { 1, 0, 0 });
 		MainMenu.crystal = 3;
-		Controller ();
+		Load (0);
 		Assert.Equal (3, MainMenu.crystal);
 	}
 }
