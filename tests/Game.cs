@@ -36,6 +36,17 @@ public abstract class Game
 		}
 	}
 
+	/// <summary>
+	/// Runs frames until the condition holds, for at most a minute of game time.
+	/// </summary>
+	protected static void Until (System.Func<bool> condition)
+	{
+		for (int i = 0; i < 1200 && !condition (); i++) {
+			Player.Frame (frame);
+		}
+		Assert.True (condition ());
+	}
+
 	protected static void Load (int level)
 	{
 		Application.LoadLevel (level);
@@ -87,7 +98,7 @@ public abstract class Game
 	/// </summary>
 	protected static string FirstInLane (float y)
 	{
-		Collider2D hit = Physics2D.Raycast (new Vector2 (-1.2f, y), new Vector2 (1, 0)).collider;
+		Collider2D hit = Physics2D.Raycast (new Vector2 (-1.15f, y), new Vector2 (1, 0)).collider;
 		return hit == null ? null : hit.tag;
 	}
 }

@@ -263,6 +263,7 @@ namespace UnityEngine
 		static void Bury (GameObject go)
 		{
 			go.destroyed = true;
+			go.components.ForEach (c => c.destroyed = true);
 			objects.Remove (go);
 			foreach (Transform child in go.transform.children) {
 				Bury (child.gameObject);
@@ -310,10 +311,9 @@ namespace UnityEngine
 		/// </summary>
 		public static void Reset ()
 		{
-			foreach (GameObject go in objects) {
-				go.destroyed = true;
+			foreach (GameObject go in objects.ToArray ()) {
+				Bury (go);
 			}
-			objects.Clear ();
 			doomed.Clear ();
 			routines.Clear ();
 			invokes.Clear ();
