@@ -34,6 +34,7 @@ public class StageTests : Game
 	[InlineData (5, 100, 4, 3, true, true, false)]
 	[InlineData (6, 150, 5, 3, false, false, false)]
 	[InlineData (6, 200, 5, 1, true, true, true)]
+	[InlineData (6, 200, 4, 3, true, true, false)]
 	[InlineData (5, 100, 5, 0, true, false, false)]
 	[InlineData (6, 200, 0, 3, true, false, false)]
 	public void StageWinAndLossRules (int level, int score, int lives, int generals, bool over, bool won, bool medal)
@@ -207,6 +208,9 @@ public class StageTests : Game
 		ResourceCollector.resource = 10;
 		GameController.generalCount = 1;
 		gc.GameOver ();
+		Press (ui => ui.PauseButton ());
+		Press (ui => ui.ClosePauseMenu ());
+		Assert.Equal (0, Time.timeScale);
 		Press (ui => ui.RestartButton ());
 		Assert.Equal ((5, 500, 3, false, 1f), (Application.loadedLevel, ResourceCollector.resource, GameController.generalCount, GameController.gameOver, Time.timeScale));
 		Assert.NotSame (gc, Controller ());
