@@ -110,7 +110,6 @@ public static class Levels
 	{
 		GameObject enemy = Prefab ("Enemy", "Enemy", 0.2f, false);
 		enemy.AddComponent<Rigidbody2D> ();
-		enemy.AddComponent<Animator> ();
 		enemy.AddComponent<EnemyAi> ();
 		Slider bar = Bar (enemy, 3);
 		Health health = enemy.AddComponent<Health> ();
@@ -129,7 +128,6 @@ public static class Levels
 	static GameObject General ()
 	{
 		GameObject general = Prefab ("General", "General", 0.2f, false);
-		general.AddComponent<Animator> ();
 		general.AddComponent<MeleeUnitAi> ();
 		Health health = general.AddComponent<Health> ();
 		health.cur = 10;
@@ -140,7 +138,6 @@ public static class Levels
 	static GameObject Defender ()
 	{
 		GameObject defender = Prefab ("Defender", "UnitDef", 0.2f, false);
-		defender.AddComponent<Animator> ();
 		defender.AddComponent<MeleeUnitAi> ();
 		DefendHealth health = defender.AddComponent<DefendHealth> ();
 		health.cur = 10;
@@ -151,7 +148,6 @@ public static class Levels
 	static GameObject Spearman ()
 	{
 		GameObject spearman = Prefab ("Spearman", "Unit", 0.2f, false);
-		spearman.AddComponent<Animator> ();
 		Health health = spearman.AddComponent<Health> ();
 		health.cur = 5;
 		health.unithpslider = Bar (spearman, 5);
@@ -166,7 +162,6 @@ public static class Levels
 	static GameObject Boss ()
 	{
 		GameObject boss = Prefab ("EnemyGeneral", "Boss", 0.3f, false);
-		boss.AddComponent<Animator> ();
 		EnemyHit hit = boss.AddComponent<EnemyHit> ();
 		hit.enemyhp = 10;
 		hit.enemyhpslider = Bar (boss, 10);
@@ -180,7 +175,7 @@ public static class Levels
 	}
 
 	/// <summary>
-	/// An inactive prefab with a square box; a trigger moves on a body of its own.
+	/// An inactive prefab with a square box: a trigger moves on a body of its own, a unit is animated.
 	/// </summary>
 	static GameObject Prefab (string name, string tag, float size, bool trigger)
 	{
@@ -192,6 +187,8 @@ public static class Levels
 		box.isTrigger = trigger;
 		if (trigger) {
 			go.AddComponent<Rigidbody2D> ();
+		} else {
+			go.AddComponent<Animator> ();
 		}
 		return go;
 	}
