@@ -116,9 +116,7 @@ namespace UnityEngine
 				}
 			}
 			foreach (Routine r in routines.ToArray ()) {
-				if (!r.owner.gameObject.activeInHierarchy) {
-					routines.Remove (r);
-				} else if (Time.time >= r.resumeAt && !r.Step ()) {
+				if (!r.owner.gameObject.activeInHierarchy || Time.time >= r.resumeAt && !r.Step ()) {
 					routines.Remove (r);
 				}
 			}
