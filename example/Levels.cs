@@ -219,6 +219,19 @@ public static class Levels
 		return Add<Text> (name);
 	}
 
+	public static UIManager UI ()
+	{
+		return GameObject.Find ("UIManager").GetComponent<UIManager> ();
+	}
+
+	/// <summary>
+	/// The text that a label script shows.
+	/// </summary>
+	public static string Shown (string label)
+	{
+		return GameObject.Find (label + "Text").GetComponent<Text> ().text;
+	}
+
 	/// <summary>
 	/// Clicks where a world point shows on the screen.
 	/// </summary>

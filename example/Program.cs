@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Plays the host's part: starts the game at the main menu, plays stage 1 with the mouse until
@@ -17,16 +16,16 @@ public static class Program
 		Player.levelBuilder = Levels.Build;
 		Application.LoadLevel (0);
 		Player.Frame (frame);
-		UI ().StageSelectButton ();
+		Levels.UI ().StageSelectButton ();
 		Player.Frame (frame);
-		UI ().Stage1Button ();
+		Levels.UI ().Stage1Button ();
 		Player.Frame (frame);
 
 		GameController gc = GameObject.FindWithTag ("GameController").GetComponent<GameController> ();
-		Place (UI ().BuildSpearman, gc.a);
-		Place (UI ().BuildSpearman, gc.b);
-		Place (UI ().BuildSpearman, gc.c);
-		Place (UI ().BuildDefend, gc.e);
+		Place (Levels.UI ().BuildSpearman, gc.a);
+		Place (Levels.UI ().BuildSpearman, gc.b);
+		Place (Levels.UI ().BuildSpearman, gc.c);
+		Place (Levels.UI ().BuildDefend, gc.e);
 		for (int n = 1; !GameController.gameOver; n++) {
 			GameObject coin = GameObject.Find ("Coin(Clone)");
 			if (coin != null) {
@@ -36,21 +35,16 @@ public static class Program
 				Player.Frame (frame);
 			}
 			if (n % 100 == 0) {
-				Console.WriteLine ("Score {0}  Lives {1}  Time {2}  Resources {3}", Show ("Score"), Show ("Lives"), Show ("Timer"), Show ("Resource"));
+				ShowLabels ();
 			}
 		}
 		Player.Frame (frame);
-		Console.WriteLine ("Score {0}  Lives {1}  Time {2}  Resources {3}", Show ("Score"), Show ("Lives"), Show ("Timer"), Show ("Resource"));
+		ShowLabels ();
 		Console.WriteLine (GameController.clearinfo1 ? "Stage 1 cleared: crystals {0}" : "Stage 1 lost: crystals {0}", MainMenu.crystal);
 
-		UI ().BackMenuButton ();
+		Levels.UI ().BackMenuButton ();
 		Player.Frame (frame);
 		Console.WriteLine ("Progress saved to " + Path.Combine (Application.persistentDataPath, "playerInfo.dat"));
-	}
-
-	static UIManager UI ()
-	{
-		return GameObject.Find ("UIManager").GetComponent<UIManager> ();
 	}
 
 	/// <summary>
@@ -64,8 +58,8 @@ public static class Program
 		Console.WriteLine ("Placed a unit; resources {0}", ResourceCollector.resource);
 	}
 
-	static string Show (string label)
+	static void ShowLabels ()
 	{
-		return GameObject.Find (label + "Text").GetComponent<Text> ().text;
+		Console.WriteLine ("Score {0}  Lives {1}  Time {2}  Resources {3}", Levels.Shown ("Score"), Levels.Shown ("Lives"), Levels.Shown ("Timer"), Levels.Shown ("Resource"));
 	}
 }

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
@@ -53,17 +52,12 @@ public abstract class Game
 		Player.Frame (frame);
 	}
 
-	protected static UIManager UI ()
-	{
-		return GameObject.Find ("UIManager").GetComponent<UIManager> ();
-	}
-
 	/// <summary>
 	/// Calls a button's handler, then runs a frame.
 	/// </summary>
 	protected static void Press (System.Action<UIManager> button)
 	{
-		button (UI ());
+		button (Levels.UI ());
 		Player.Frame (frame);
 	}
 
@@ -83,22 +77,16 @@ public abstract class Game
 		return GameObject.FindWithTag ("GameController").GetComponent<GameController> ();
 	}
 
-	protected static string Label (string name)
-	{
-		return GameObject.Find (name + "Text").GetComponent<Text> ().text;
-	}
-
 	protected static GameObject Spawn (GameObject prefab, float x, float y)
 	{
 		return (GameObject)Object.Instantiate (prefab, new Vector3 (x, y, 0), Quaternion.identity);
 	}
 
 	/// <summary>
-	/// The tag of the first collider met along a lane from the left edge.
+	/// The first collider met along a lane from the left edge, inside the border.
 	/// </summary>
-	protected static string FirstInLane (float y)
+	protected static Collider2D FirstInLane (float y)
 	{
-		Collider2D hit = Physics2D.Raycast (new Vector2 (-1.15f, y), new Vector2 (1, 0)).collider;
-		return hit == null ? null : hit.tag;
+		return Physics2D.Raycast (new Vector2 (-1.15f, y), new Vector2 (1, 0)).collider;
 	}
 }

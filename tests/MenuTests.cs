@@ -37,7 +37,7 @@ public class MenuTests : Game
 	public void ExitDialogOpensAndClosesAndExitSavesOnQuit ()
 	{
 		Load (0);
-		UIManager ui = UI ();
+		UIManager ui = Levels.UI ();
 		Assert.False (ui.dialogexit.enabled);
 		Press (u => u.ExitDialogButton ());
 		Assert.True (ui.dialogexit.enabled && !ui.mainmenubuttons.enabled);
@@ -81,7 +81,7 @@ public class MenuTests : Game
 		Assert.Equal ("0.25", volume.volume.text);
 
 		Stage (ui => ui.Stage1Button ());
-		UIManager manager = UI ();
+		UIManager manager = Levels.UI ();
 		foreach (MethodInfo button in typeof(UIManager).GetMethods (BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
 			manager.audio.played.Clear ();
 			button.Invoke (manager, null);
@@ -93,7 +93,7 @@ public class MenuTests : Game
 	public void MedalButtonTurnsOnOnceEarnedAndItsPopupOpensAndCloses ()
 	{
 		Load (0);
-		UIManager ui = UI ();
+		UIManager ui = Levels.UI ();
 		Assert.False (ui.goldcanvas.enabled || ui.bronzeac.interactable);
 		GameController.bronzeacinfo = true;
 		Player.Frame (frame);
@@ -105,7 +105,7 @@ public class MenuTests : Game
 		Assert.True (!ui.goldcanvas.enabled && ui.mainmenubuttons.enabled);
 
 		Load (1);
-		ui = UI ();
+		ui = Levels.UI ();
 		Press (u => u.SilverButton ());
 		Assert.True (ui.silvercanvas.enabled && !ui.optionsbuttons.enabled);
 		Press (u => u.CloseSilverButton ());
@@ -124,7 +124,7 @@ public class MenuTests : Game
 		GameController.recorddate = "01/02/2026";
 		Load (0);
 		Load (1);
-		UIManager ui = UI ();
+		UIManager ui = Levels.UI ();
 		Press (u => u.ResetDialogButton ());
 		Assert.True (ui.dialogreset.enabled && !ui.optionsbuttons.enabled);
 		Press (u => u.CloseResetDialogButton ());
@@ -136,18 +136,18 @@ public class MenuTests : Game
 		Assert.False (GameController.clearinfo1 || GameController.clearinfo2 || GameController.clearinfo3);
 		Assert.False (GameController.bronzeacinfo || GameController.silveracinfo || GameController.goldacinfo);
 		Assert.Equal ("-", GameController.recorddate);
-		Assert.False (UI ().buttonviewepilogue.interactable);
-		Assert.Equal ("00:00", Label ("RecordTimer"));
+		Assert.False (Levels.UI ().buttonviewepilogue.interactable);
+		Assert.Equal ("00:00", Levels.Shown ("RecordTimer"));
 	}
 
 	[Fact]
 	public void EpilogueStaysLockedUntilTheBossStageIsCleared ()
 	{
 		Load (1);
-		Assert.False (UI ().buttonviewepilogue.interactable);
+		Assert.False (Levels.UI ().buttonviewepilogue.interactable);
 		GameController.clearinfo3 = true;
 		Player.Frame (frame);
-		Assert.True (UI ().buttonviewepilogue.interactable);
+		Assert.True (Levels.UI ().buttonviewepilogue.interactable);
 		Press (ui => ui.ViewEpilogueButton ());
 		Assert.Equal (15, Application.loadedLevel);
 	}
@@ -159,10 +159,10 @@ public class MenuTests : Game
 		Press (ui => ui.StageSelectButton ());
 		GameController.clearinfo1 = true;
 		Player.Frame (frame);
-		Assert.False (UI ().boss.interactable);
+		Assert.False (Levels.UI ().boss.interactable);
 		GameController.clearinfo2 = true;
 		Player.Frame (frame);
-		Assert.True (UI ().boss.interactable);
+		Assert.True (Levels.UI ().boss.interactable);
 
 		var stages = new (System.Action<UIManager> button, int level, int generals, int bosses) [] {
 			(ui => ui.Stage1Button (), 5, 3, 0), (ui => ui.Stage2Button (), 6, 3, 0), (ui => ui.BossButton (), 8, 2, 1)
@@ -170,7 +170,7 @@ public class MenuTests : Game
 		foreach (var stage in stages) {
 			Time.timeScale = 0;
 			ResourceCollector.resource = 7;
-			stage.button (UI ());
+			stage.button (Levels.UI ());
 			Assert.Equal ((1f, 500, stage.generals, stage.bosses), (Time.timeScale, ResourceCollector.resource, GameController.generalCount, GameController.enemygeneralCount));
 			Player.Frame (frame);
 			Assert.Equal (stage.level, Application.loadedLevel);
@@ -186,7 +186,7 @@ public class MenuTests : Game
 		Press (ui => ui.UpgradeDefend ());
 		Press (ui => ui.UpgradeAttack ());
 		Assert.Equal ((2, 1, 0), (DefendHealth.hppower, EnemyHit.bulletpower, MainMenu.crystal));
-		Assert.Equal (("1", "1", "0"), (Label ("HpLevel"), Label ("AtkLevel"), Label ("Crystal")));
+		Assert.Equal (("1", "1", "0"), (Levels.Shown ("HpLevel"), Levels.Shown ("AtkLevel"), Levels.Shown ("Crystal")));
 	}
 
 	[Fact]

@@ -14,19 +14,19 @@ public class StageTests : Game
 	public void StageOneSpawnsWavesAndAWinGivesACrystalTheClearAndTheBronzeMedal ()
 	{
 		Stage (ui => ui.Stage1Button ());
-		Assert.Equal (new[] { "General", "General", "General" }, lanes.Select (FirstInLane));
+		Assert.Equal (new[] { "General", "General", "General" }, lanes.Select (y => FirstInLane (y)?.tag));
 		Frames (3.1f);
 		GameObject enemy = GameObject.Find ("Enemy(Clone)");
 		Assert.Contains (enemy.transform.position.y, lanes);
 		GameController.score = 90;
 		enemy.GetComponent<Health> ().doDamage (3);
 		Player.Frame (frame);
-		string clock = Label ("Timer");
+		string clock = Levels.Shown ("Timer");
 		Frames (2);
 		Assert.True (GameController.gameOver && GameController.clearinfo1 && GameController.bronzeacinfo);
 		Assert.Equal ((1, 0f), (MainMenu.crystal, Time.timeScale));
-		Assert.True (UI ().dialogover.enabled);
-		Assert.Equal (clock, Label ("Timer"));
+		Assert.True (Levels.UI ().dialogover.enabled);
+		Assert.Equal (clock, Levels.Shown ("Timer"));
 	}
 
 	[Theory]
@@ -53,7 +53,7 @@ public class StageTests : Game
 	public void BuildingBuysAUnitThatFollowsTheMouseUntilPlacedOnASpot ()
 	{
 		GameController gc = Stage (ui => ui.Stage1Button ());
-		UIManager manager = UI ();
+		UIManager manager = Levels.UI ();
 		Press (ui => ui.BuildSpearman ());
 		Assert.Equal (350, ResourceCollector.resource);
 		Player.MoveMouse (100, 200);
@@ -96,7 +96,7 @@ public class StageTests : Game
 	public void MeleeBlowsComeOnceASecondAndTheHpUpgradeLengthensDefenders ()
 	{
 		GameController gc = Stage (ui => ui.Stage1Button ());
-		Health general = Physics2D.Raycast (new Vector2 (-1.15f, lanes [1]), new Vector2 (1, 0)).collider.GetComponent<Health> ();
+		Health general = FirstInLane (lanes [1]).GetComponent<Health> ();
 		GameObject enemy = Spawn (gc.enemy, -0.95f, lanes [1]);
 		Frames (1.5f);
 		Assert.Equal ((9, 2), (general.cur, enemy.GetComponent<Health> ().cur));
@@ -154,20 +154,20 @@ public class StageTests : Game
 	{
 		GameController.clearinfo1 = GameController.clearinfo2 = true;
 		Stage (ui => ui.BossButton ());
-		Assert.Equal (new[] { "General", null, "General" }, lanes.Select (FirstInLane));
-		Health general = Physics2D.Raycast (new Vector2 (-1.15f, lanes [0]), new Vector2 (1, 0)).collider.GetComponent<Health> ();
+		Assert.Equal (new[] { "General", null, "General" }, lanes.Select (y => FirstInLane (y)?.tag));
+		Health general = FirstInLane (lanes [0]).GetComponent<Health> ();
 		Frames (4.5f);
 		Assert.Equal (8, general.cur);
-		Assert.False (UI ().proceedtostoryend.interactable);
+		Assert.False (Levels.UI ().proceedtostoryend.interactable);
 		GameObject boss = GameObject.Find ("EnemyGeneral(Clone)");
 		boss.GetComponent<EnemyHit> ().enemyhp = 1;
-		Spawn (UI ().spearman.GetComponent<Firing> ().prefab, boss.transform.position.x, boss.transform.position.y);
+		Spawn (Levels.UI ().spearman.GetComponent<Firing> ().prefab, boss.transform.position.x, boss.transform.position.y);
 		Player.Frame (frame);
 		Assert.True (GameController.clearinfo3 && GameController.reallyclearboss && GameController.goldacinfo);
 		Assert.Equal ((1, 0, 5), (MainMenu.crystal, GameController.enemygeneralCount, GameController.roundedtimerrecord));
 		Assert.Equal (System.DateTime.Now.ToString ("dd/MM/yyyy"), GameController.recorddate);
 		Player.Frame (frame);
-		Assert.True (UI ().dialogbossover.enabled && UI ().proceedtostoryend.interactable);
+		Assert.True (Levels.UI ().dialogbossover.enabled && Levels.UI ().proceedtostoryend.interactable);
 	}
 
 	[Theory]
@@ -187,15 +187,15 @@ public class StageTests : Game
 		Player.Frame (frame);
 		bool won = bosses == 0;
 		Assert.Equal ((won ? 1 : 0, won, gold, expectedRecord), (MainMenu.crystal, GameController.clearinfo3, GameController.goldacinfo, GameController.roundedtimerrecord));
-		Assert.True (UI ().dialogbossover.enabled);
-		Assert.Equal (won, UI ().proceedtostoryend.interactable);
+		Assert.True (Levels.UI ().dialogbossover.enabled);
+		Assert.Equal (won, Levels.UI ().proceedtostoryend.interactable);
 	}
 
 	[Fact]
 	public void PauseFreezesTimeRestartReloadsAndBackToMenuClearsTheMatch ()
 	{
 		GameController gc = Stage (ui => ui.Stage1Button ());
-		UIManager manager = UI ();
+		UIManager manager = Levels.UI ();
 		Press (ui => ui.PauseButton ());
 		Press (ui => ui.PauseButton ());
 		Assert.True (manager.dialogpause.enabled && GameController.paused && Time.timeScale == 0);
@@ -215,7 +215,7 @@ public class StageTests : Game
 		Assert.Equal ((5, 500, 3, false, 1f), (Application.loadedLevel, ResourceCollector.resource, GameController.generalCount, GameController.gameOver, Time.timeScale));
 		Assert.NotSame (gc, Controller ());
 
-		UI ().BackMenuButton ();
+		Levels.UI ().BackMenuButton ();
 		Assert.Equal ((0, 0, false), (ResourceCollector.resource, GameController.generalCount, GameController.paused));
 		Player.Frame (frame);
 		Assert.Equal (0, Application.loadedLevel);
@@ -227,15 +227,15 @@ public class StageTests : Game
 		Stage (ui => ui.Stage1Button ());
 		GameController.score = 157;
 		Frames (1.5f);
-		Assert.Equal (("15", "5", "00:02", "500"), (Label ("Score"), Label ("Lives"), Label ("Timer"), Label ("Resource")));
-		Health general = Physics2D.Raycast (new Vector2 (-1.15f, lanes [2]), new Vector2 (1, 0)).collider.GetComponent<Health> ();
+		Assert.Equal (("15", "5", "00:02", "500"), (Levels.Shown ("Score"), Levels.Shown ("Lives"), Levels.Shown ("Timer"), Levels.Shown ("Resource")));
+		Health general = FirstInLane (lanes [2]).GetComponent<Health> ();
 		Assert.Equal (Camera.main.WorldToViewportPoint (general.transform.position), general.unithpslider.transform.position);
 
 		GameController.roundedtimerrecord = 125;
 		GameController.recorddate = "03/04/2026";
 		Load (1);
 		Player.Frame (frame);
-		Assert.Equal (("02:05", "03/04/2026"), (Label ("RecordTimer"), Label ("Date")));
+		Assert.Equal (("02:05", "03/04/2026"), (Levels.Shown ("RecordTimer"), Levels.Shown ("Date")));
 	}
 
 	static GameController2 SimpleController ()
@@ -263,7 +263,7 @@ public class StageTests : Game
 	public void SimpleControllerSpawnsWavesPaysEachWaveAndWinsAt200 ()
 	{
 		GameController2 gc = SimpleController ();
-		Assert.Equal (new[] { "General", "General", "General" }, lanes.Select (FirstInLane));
+		Assert.Equal (new[] { "General", "General", "General" }, lanes.Select (y => FirstInLane (y)?.tag));
 		Frames (3.1f);
 		Assert.NotNull (GameObject.Find ("Enemy(Clone)"));
 		Assert.Equal (50, ResourceCollector.resource);
