@@ -237,8 +237,7 @@ public static class Levels
 	/// </summary>
 	public static void Click (Vector3 world, float seconds)
 	{
-		Camera camera = Camera.main;
-		Vector3 v = camera.WorldToViewportPoint (world);
-		Player.Click (v.x * camera.pixelWidth, v.y * camera.pixelHeight, seconds);
+		Vector3 v = Camera.main.WorldToScreenPoint (world);
+		Player.Click (v.x, v.y, seconds);
 	}
 }

@@ -12,7 +12,11 @@ public class BossBullet : MonoBehaviour {
 	}
 	void OnCollisionEnter2D(Collision2D coll){
 		if(coll.gameObject.tag =="Unit" || coll.gameObject.tag =="UnitDef" || coll.gameObject.tag =="General"){
-			coll.gameObject.GetComponent<Health>().doDamage (damagepower);
+			// UnitDef carries DefendHealth rather than Health, so the damage call differs by tag.
+			if(coll.gameObject.tag =="UnitDef")
+			{coll.gameObject.GetComponent<DefendHealth>().doDamage (damagepower);}
+			else
+			{coll.gameObject.GetComponent<Health>().doDamage (damagepower);}
 			Destroy(gameObject);
 		}
 		else if(coll.gameObject.tag =="Boundary1"){

@@ -45,8 +45,8 @@ public class DefendHealth : MonoBehaviour {
 			}
 			defendhpslider.value -= n;
 		}
-		//Check if character has died.
-		if(cur <=0)
+		//Check if this blow has killed the character; a later blow before Destroy runs counts nothing.
+		if(cur <=0 && cur + n > 0)
 		{
 			// generalCount only drops while above zero, so it never goes negative.
 			if(gameObject.tag == "General" && GameController.generalCount > 0)
@@ -78,8 +78,11 @@ public class DefendHealth : MonoBehaviour {
 				defendhpslider.value -= 2;
 			}
 			Destroy (other.gameObject);
-			if(cur <=0)
+			if(cur <=0 && cur + 2 > 0)
 			{
+				// A general lowers generalCount here too, before the score checks for game over.
+				if(gameObject.tag == "General" && GameController.generalCount > 0)
+				{GameController.generalCount --;}
 				Destroy(gameObject);
 				gameController.addScore (scoreValue);
 				gameController.addResource (resourceValue);

@@ -327,12 +327,12 @@ public class GameController : MonoBehaviour {
 					clearinfo3 = true;
 					// Zero means no record yet, so any finishing time replaces it; otherwise only
 					// a faster time does.
+					// The date, local day/month/year text, changes only with the record.
 					if(roundedtimerrecord ==0 || roundedtimerrecord >roundedtimer )
-						{roundedtimerrecord = roundedtimer;}
+						{roundedtimerrecord = roundedtimer;
+						recorddate = System.DateTime.Now.ToString ("dd/MM/yyyy");}
 					recordminutes = roundedtimerrecord / 60;
 					recordseconds = roundedtimerrecord % 60;
-					// Local date, as day/month/year text.
-					recorddate = System.DateTime.Now.ToString ("dd/MM/yyyy");
 				}
 				GameOver ();
 			}

@@ -11,9 +11,8 @@ public class HealtBarFollow : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Uses viewport coordinates, running from 0 to 1 across the screen, not world or pixel
-		// positions.
-		gameObject.transform.position = Camera.main.WorldToViewportPoint(target.transform.position);
+		// The bar sits on a screen-space canvas, so it takes the unit's pixel position on screen.
+		gameObject.transform.position = Camera.main.WorldToScreenPoint(target.transform.position);
 	}
 
 

@@ -37,8 +37,8 @@ public class Health : MonoBehaviour {
 			}
 			unithpslider.value -= n;
 		}
-		//Check if character has died.
-		if(cur <=0)
+		//Check if this blow has killed the character; a later blow before Destroy runs counts nothing.
+		if(cur <=0 && cur + n > 0)
 		{
 			// Only Generals lower generalCount, and never below zero. Score is added afterwards so
 			// the game-over check sees the new count.
@@ -69,8 +69,11 @@ public class Health : MonoBehaviour {
 				unithpslider.value -= 2;
 			}
 			Destroy (other.gameObject);
-			if(cur <=0)
+			if(cur <=0 && cur + 2 > 0)
 			{
+				// A general lowers generalCount here too, before the score checks for game over.
+				if(gameObject.tag == "General" && GameController.generalCount > 0)
+				{GameController.generalCount --;}
 				Destroy(gameObject);
 				gameController.addScore (scoreValue);
 				gameController.addResource (resourceValue);

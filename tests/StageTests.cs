@@ -158,13 +158,16 @@ public class StageTests : Game
 		Health general = FirstInLane (lanes [0]).GetComponent<Health> ();
 		Frames (4.5f);
 		Assert.Equal (8, general.cur);
+		general.cur = 2;
+		Until (() => general == null);
+		Assert.Equal (1, GameController.generalCount);
 		Assert.False (Levels.UI ().proceedtostoryend.interactable);
 		GameObject boss = GameObject.Find ("EnemyGeneral(Clone)");
 		boss.GetComponent<EnemyHit> ().enemyhp = 1;
 		Spawn (Levels.UI ().spearman.GetComponent<Firing> ().prefab, boss.transform.position.x, boss.transform.position.y);
 		Player.Frame (frame);
 		Assert.True (GameController.clearinfo3 && GameController.reallyclearboss && GameController.goldacinfo);
-		Assert.Equal ((1, 0, 5), (MainMenu.crystal, GameController.enemygeneralCount, GameController.roundedtimerrecord));
+		Assert.Equal ((1, 0, 6), (MainMenu.crystal, GameController.enemygeneralCount, GameController.roundedtimerrecord));
 		Assert.Equal (System.DateTime.Now.ToString ("dd/MM/yyyy"), GameController.recorddate);
 		Player.Frame (frame);
 		Assert.True (Levels.UI ().dialogbossover.enabled && Levels.UI ().proceedtostoryend.interactable);
@@ -183,10 +186,12 @@ public class StageTests : Game
 		GameController.generalCount = generals;
 		GameController.enemygeneralCount = bosses;
 		GameController.roundedtimerrecord = record;
+		GameController.recorddate = "01/01/2020";
 		gc.addScore (0);
 		Player.Frame (frame);
 		bool won = bosses == 0;
 		Assert.Equal ((won ? 1 : 0, won, gold, expectedRecord), (MainMenu.crystal, GameController.clearinfo3, GameController.goldacinfo, GameController.roundedtimerrecord));
+		Assert.Equal (expectedRecord != record ? System.DateTime.Now.ToString ("dd/MM/yyyy") : "01/01/2020", GameController.recorddate);
 		Assert.True (Levels.UI ().dialogbossover.enabled);
 		Assert.Equal (won, Levels.UI ().proceedtostoryend.interactable);
 	}
@@ -229,7 +234,7 @@ public class StageTests : Game
 		Frames (1.5f);
 		Assert.Equal (("15", "5", "00:02", "500"), (Levels.Shown ("Score"), Levels.Shown ("Lives"), Levels.Shown ("Timer"), Levels.Shown ("Resource")));
 		Health general = FirstInLane (lanes [2]).GetComponent<Health> ();
-		Assert.Equal (Camera.main.WorldToViewportPoint (general.transform.position), general.unithpslider.transform.position);
+		Assert.Equal (general.transform.position, Camera.main.ScreenToWorldPoint (general.unithpslider.transform.position));
 
 		GameController.roundedtimerrecord = 125;
 		GameController.recorddate = "03/04/2026";

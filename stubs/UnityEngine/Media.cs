@@ -37,10 +37,10 @@ namespace UnityEngine
 			return new Ray (ScreenToWorldPoint (new Vector3 (p.x, p.y, 0)), new Vector3 (0, 0, 1));
 		}
 
-		public Vector3 WorldToViewportPoint (Vector3 p)
+		public Vector3 WorldToScreenPoint (Vector3 p)
 		{
 			Vector3 c = transform.position;
-			return new Vector3 ((p.x - c.x) / halfWidth / 2 + 0.5f, (p.y - c.y) / orthographicSize / 2 + 0.5f, p.z - c.z);
+			return new Vector3 (((p.x - c.x) / halfWidth + 1) * pixelWidth / 2, ((p.y - c.y) / orthographicSize + 1) * pixelHeight / 2, p.z - c.z);
 		}
 	}
 
