@@ -235,10 +235,10 @@ public class GameController : MonoBehaviour {
 				{
 								// Random.Range with int arguments excludes the maximum, so every
 								// lane index is valid.
-								Vector3 spawnPosition = new Vector3 (spawnValues.x, spawnpoints [(int)Random.Range (0, spawnpoints.Length)], spawnValues.z);
+								Vector3 spawnPosition = new Vector3 (spawnValues.x, spawnpoints [Random.Range (0, spawnpoints.Length)], spawnValues.z);
 								Instantiate (enemy, spawnPosition, spawnRotation);}
 				else if(Application.loadedLevel == 8){
-					Vector3 spawnPosition = new Vector3 (spawnValues.x, spawnpointsbossstage [(int)Random.Range (0, spawnpointsbossstage.Length)], spawnValues.z);
+					Vector3 spawnPosition = new Vector3 (spawnValues.x, spawnpointsbossstage [Random.Range (0, spawnpointsbossstage.Length)], spawnValues.z);
 					Instantiate (enemy, spawnPosition, spawnRotation);}
 							//Spawns enemy at random position
 				yield return new WaitForSeconds (spawnWait);//Time delay between each unit spawn.

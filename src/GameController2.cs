@@ -83,7 +83,7 @@ public class GameController2 : MonoBehaviour {
 			}
 			for (int i =0; i<enemyCount; i++)//Counts how many enemies in each wave (based on enemyCount)
 			{
-				Vector3 spawnPosition = new Vector3 (spawnValues.x, spawnpoints [(int)Random.Range (0, spawnpoints.Length)], spawnValues.z);
+				Vector3 spawnPosition = new Vector3 (spawnValues.x, spawnpoints [Random.Range (0, spawnpoints.Length)], spawnValues.z);
 				Quaternion spawnRotation= Quaternion.identity;
 				Instantiate (enemy, spawnPosition, spawnRotation);
 				//Spawns enemy at random position
