@@ -179,20 +179,16 @@ public class GameController : MonoBehaviour {
 		StartCoroutine (SpawnWaves());
 
 		updateScore ();
-		Vector3 spawnPosition1 = new Vector3 (sg1.x,sg1.y,sg1.z);
-		Vector3 spawnPosition2 = new Vector3 (sg2.x,sg2.y,sg2.z);
-		Vector3 spawnPosition3 = new Vector3 (sg3.x,sg3.y,sg3.z);
-		Vector3 spawnPositione = new Vector3 (seg.x,seg.y,seg.z);
 		Quaternion spawnRotation= Quaternion.identity;
 		// Generals are only created in scenes 5, 6 and 8. Scene 8 skips sg2, matching its
 		// generalCount of 2.
 		if (Application.loadedLevel == 5 || Application.loadedLevel == 6 || Application.loadedLevel == 8){
-			Instantiate (general, spawnPosition1, spawnRotation);
+			Instantiate (general, sg1, spawnRotation);
 			if (Application.loadedLevel != 8)
-				{Instantiate (general, spawnPosition2, spawnRotation); }
-			Instantiate (general, spawnPosition3, spawnRotation);}
+				{Instantiate (general, sg2, spawnRotation); }
+			Instantiate (general, sg3, spawnRotation);}
 		if(Application.loadedLevel == 8){
-			Instantiate (enemygeneral, spawnPositione, spawnRotation);}}
+			Instantiate (enemygeneral, seg, spawnRotation);}}
 
 	// Update is called once per frame
 	void Update () {

@@ -58,13 +58,10 @@ public class GameController2 : MonoBehaviour {
 		generalCount =3;
 		StartCoroutine (SpawnWaves());
 		updateScore ();
-		Vector3 spawnPosition1 = new Vector3 (sg1.x,sg1.y,sg1.z);
-		Vector3 spawnPosition2 = new Vector3 (sg2.x,sg2.y,sg2.z);
-		Vector3 spawnPosition3 = new Vector3 (sg3.x,sg3.y,sg3.z);
 		Quaternion spawnRotation= Quaternion.identity;
-		Instantiate (general, spawnPosition1, spawnRotation);
-		Instantiate (general, spawnPosition2, spawnRotation);
-		Instantiate (general, spawnPosition3, spawnRotation);
+		Instantiate (general, sg1, spawnRotation);
+		Instantiate (general, sg2, spawnRotation);
+		Instantiate (general, sg3, spawnRotation);
 	}
 
 	
