@@ -28,7 +28,7 @@ public class UIManager : MonoBehaviour
 		public Canvas bronzecanvas;
 		public UnitInside unitInside;
 
-		private GameController objgc;
+		private GameController gameController;
 
 		public Button proceedtostoryend;
 		public Button buttonviewepilogue;
@@ -39,11 +39,11 @@ public class UIManager : MonoBehaviour
 		/// </summary>
 		void Start ()
 		{
-				GameObject objgo = GameObject.FindWithTag ("GameController");
-				if (objgo != null) {
-						objgc = objgo.GetComponent<GameController> ();
+				GameObject gameControllerObject = GameObject.FindWithTag ("GameController");
+				if (gameControllerObject != null) {
+						gameController = gameControllerObject.GetComponent<GameController> ();
 				}
-				if (objgc == null) {
+				if (gameController == null) {
 						Debug.Log ("Cannot find 'GameController' script");
 				}
 
