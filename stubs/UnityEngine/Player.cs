@@ -145,7 +145,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray ()) {
 				Rigidbody2D body = go.GetComponent<Rigidbody2D> ();
 				if (body != null && go.activeInHierarchy) {
-					go.transform.position += (Vector3)(body.velocity * Time.deltaTime);
+					go.transform.position += body.velocity * Time.deltaTime;
 				}
 			}
 			List<Collider2D> all = Colliders ();
